@@ -86,11 +86,13 @@ namespace AgendaSetup
 
                 if (File.Exists(DaInstallare.FullPathInstaller))
                 {
-                    System.Diagnostics.Process process = System.Diagnostics.Process.Start(DaInstallare.FullPathInstaller);
-                    // Blocks the UI thread until the installer exits; Refresh calls are what make
-                    // the label update during the run. The exit code is not checked, so any exit
-                    // counts as success.
-                    process.WaitForExit();
+                    using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(DaInstallare.FullPathInstaller))
+                    {
+                        // Blocks the UI thread until the installer exits; Refresh calls are what make
+                        // the label update during the run. The exit code is not checked, so any exit
+                        // counts as success.
+                        process.WaitForExit();
+                    }
                 }
                 else
                 {
